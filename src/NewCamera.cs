@@ -418,7 +418,7 @@ public sealed class NewCamera : MonoBehaviour
 		// One screen pixel in world units: with an orthographic size of 3.6 on a 1080-pixel-high
 		// screen, 7.2 / 1080 is about 0.0067.
 		texelSizeInWorldY = (newZoom + newZoom) / screenResInWorldUnitsY;
-		texelSizeInWorldX = (screenResInWorldUnits + screenResInWorldUnits) * (newZoom + newZoom) / (screenResInWorldUnitsY * screenResInWorldUnitsY);
+		texelSizeInWorldX = texelSizeInWorldY; //Pixels are square, so a texel is as wide as it is high.
 
 		UpdateRenderTexture();
 	}
@@ -460,7 +460,7 @@ public sealed class NewCamera : MonoBehaviour
 		// Same texel sizes as SetZoom at zoom 1: scene height is twice the orthographic size,
 		// divided by the pixel rows.
 		texelSizeInWorldY = (targetOrthoSize + targetOrthoSize) / (lastResolution.y);
-		texelSizeInWorldX = (lastResolution.x + lastResolution.x) * (targetOrthoSize + targetOrthoSize) / (lastResolution.y * lastResolution.y);
+		texelSizeInWorldX = texelSizeInWorldY;
 
 		cachedCamera.orthographicSize = targetOrthoSize;
 		cachedCamera.rect = FullscreenRect;

@@ -1,0 +1,5 @@
+public enum Weather
+{
+	Clear,
+	Rain
+}
