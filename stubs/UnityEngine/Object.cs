@@ -1,5 +1,4 @@
 // A plain stand-in for the Unity engine, not the engine: objects, components and their lifecycle.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
