@@ -132,9 +132,11 @@ public sealed class NewCamera : MonoBehaviour
 
 	private void Awake()
     {
-        // Any second camera destroys itself on load, so only the first survives across scenes.
+        // Any second camera destroys itself on load, so only the first survives across scenes; it is
+        // disabled first, so its OnEnable never takes over the static references.
         if (FindObjectsOfType<NewCamera>().Length > 1) //Clean up extraneous cameras,then persist only one.
         {
+            enabled = false;
             Destroy(gameObject);
             return;
         }
@@ -160,17 +162,16 @@ public sealed class NewCamera : MonoBehaviour
 		cachedCamera.backgroundColor = Color.magenta;
 		cachedCamera.targetTexture = null;
 
-		// Reuses an existing child camera if there is one; only a newly created one assigns
-		// virtualTransform.
+		// Reuses an existing child camera if there is one.
 		virtualCamera = cachedTransform.GetComponentsInChildren<Camera>().FirstOrDefault((Camera cam) => (cam.transform != cachedTransform));
 
 		if(virtualCamera == null)
 		{
 			GameObject virtualCameraObject = new GameObject("Virtual Camera");
 			virtualCamera = virtualCameraObject.AddComponent<Camera>();
-			virtualTransform = virtualCamera.transform;
-			virtualTransform.SetParent(cachedTransform);
+			virtualCamera.transform.SetParent(cachedTransform);
 		}
+		virtualTransform = virtualCamera.transform;
 
 		// CopyFrom runs first, so every setting after this line overrides the copied value.
 		virtualCamera.CopyFrom(cachedCamera);
@@ -211,10 +212,11 @@ public sealed class NewCamera : MonoBehaviour
 			virtualQuadRenderer.motionVectorGenerationMode = MotionVectorGenerationMode.ForceNoMotion;
 			virtualQuadRenderer.allowOcclusionWhenDynamic = false;
 
-			virtualQuadObject.GetComponent<MeshRenderer>().sharedMaterial = renderMaterial;
-
 			#endregion
 		}
+
+		// Set on every enable, as OnDisable destroys the quad's own material.
+		virtualQuadTransform.GetComponent<MeshRenderer>().sharedMaterial = renderMaterial;
 
 		SceneManager.sceneLoaded += OnLevelWasLoadedEvent;
 
@@ -229,13 +231,19 @@ public sealed class NewCamera : MonoBehaviour
 			renderTexture.Release();
 			if(zoomTempRenderTexture != null)
 			{
-				zoomTempRenderTexture.Release();
+				RenderTexture.ReleaseTemporary(zoomTempRenderTexture);
+				zoomTempRenderTexture = null;
 			}
 
 			Destroy(virtualQuadTransform.GetComponent<MeshRenderer>().material);
 
 			SceneManager.sceneLoaded -= OnLevelWasLoadedEvent;
 		}
+	}
+
+	private void OnDestroy()
+	{
+		Destroy(renderTexture);
 	}
 
 	private void LateUpdate()
@@ -319,8 +327,9 @@ public sealed class NewCamera : MonoBehaviour
 			else
 			{
 				// When the gap is larger than 0.01, the camera eases toward the snapped point
-				// instead of jumping.
+				// instead of jumping, and only the part it moved is added back after rendering.
 				cachedTransform.position = Vector3.Slerp(cachedTransform.position, tempPosition, Time.fixedDeltaTime / 2f);
+				postRenderDelta = tempPosition + postRenderDelta - cachedTransform.position;
 			}
 
 			virtualTransform.localPosition = Vector3.back;

@@ -169,6 +169,44 @@ public class CameraTests
 		Assert.InRange(0.3f - rendered.Position.x, 0f, texel);
 		Assert.Equal(-6f, rendered.Position.z);
 		Game.AssertNear(new Vector3(0.3f, 0.2f, -6f), NewCamera.GetCameraPosition());
+
+		// At 600 rows a texel is 0.012, so a remainder of 0.011 is eased toward, not jumped to.
+		Game.Start(1280, 600);
+		NewCamera.SetCameraPosition(new Vector3(0.035f, 0f, 0f));
+		Game.Frames(10);
+		Game.AssertNear(new Vector3(0.035f, 0f, -6f), NewCamera.GetCameraPosition());
+	}
+
+	[Fact]
+	public void ACameraObjectThatHasAChildCameraUsesItAsTheVirtualCamera()
+	{
+		Game.Reset();
+		GameObject cameraObject = new GameObject("Main Camera");
+		cameraObject.SetActive(false);
+		cameraObject.AddComponent<Camera>();
+		Camera childCamera = new GameObject("Child Camera").AddComponent<Camera>();
+		childCamera.transform.SetParent(cameraObject.transform);
+		Program.Serialize(cameraObject.AddComponent<NewCamera>(), "renderMaterial", new Material());
+
+		cameraObject.SetActive(true);
+		Game.Frames(1);
+
+		Assert.Equal(int.MinValue, childCamera.cullingMask);
+		Game.AssertNear(new Vector3(0f, 0f, -7f), childCamera.transform.position);
+	}
+
+	[Fact]
+	public void AReEnabledCameraStillDrawsOnItsQuad()
+	{
+		Game.Start();
+		MeshRenderer quad = Game.MainCamera.GetComponentInChildren<MeshRenderer>();
+
+		Singleton<NewCamera>.Instance.enabled = false;
+		Singleton<NewCamera>.Instance.enabled = true;
+		Game.Frames(1);
+
+		Assert.True(quad.sharedMaterial != null);
+		Assert.Same(Game.MainCamera.targetTexture, quad.sharedMaterial.mainTexture);
 	}
 
 	[Fact]

@@ -15,7 +15,7 @@ public static class Game
 	{
 		foreach(Transform transform in Object.FindObjectsOfType<Transform>())
 		{
-			Object.Destroy(transform.gameObject);
+			Object.DestroyImmediate(transform.gameObject);
 		}
 		foreach(string field in new[] { "isPendingSnapToTarget", "isPendingZoomToTarget", "followTargetTransformOption", "panTargetTransformOption" })
 		{

@@ -14,14 +14,15 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Start once, Update and LateUpdate on every enabled behaviour, then each camera's
-		/// behaviours get OnRenderImage and OnPostRender.
+		/// Start once, Update and LateUpdate on every enabled behaviour, the destroys asked for, then
+		/// each camera's behaviours get OnRenderImage and OnPostRender.
 		/// </summary>
 		public static void RunFrame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
 			Input.down = Input.pressed;
 			Input.pressed = false;
+			Object.DestroyPending();
 
 			foreach(MonoBehaviour behaviour in Running().Where(behaviour => !behaviour.started))
 			{
@@ -36,6 +37,7 @@ namespace UnityEngine
 			{
 				behaviour.Send("LateUpdate");
 			}
+			Object.DestroyPending();
 			foreach(Camera camera in Object.FindObjectsOfType<Camera>())
 			{
 				MonoBehaviour[] cameraBehaviours = Running().Where(behaviour => behaviour.gameObject == camera.gameObject).ToArray();

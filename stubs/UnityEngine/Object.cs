@@ -24,7 +24,24 @@ namespace UnityEngine
 
 		public static bool operator !=(Object a, Object b) => !(a == b);
 
-		public static void Destroy(Object obj)
+		private static readonly List<Object> pendingDestroys = new List<Object>();
+
+		/// <summary>
+		/// As in the engine, the object goes when the host calls DestroyPending: after the frame's
+		/// updates, or before the next frame for one asked for while a scene loads.
+		/// </summary>
+		public static void Destroy(Object obj) => pendingDestroys.Add(obj);
+
+		internal static void DestroyPending()
+		{
+			foreach(Object obj in pendingDestroys.ToArray())
+			{
+				DestroyImmediate(obj);
+			}
+			pendingDestroys.Clear();
+		}
+
+		public static void DestroyImmediate(Object obj)
 		{
 			if(obj == null)
 			{
@@ -35,25 +52,30 @@ namespace UnityEngine
 			{
 				foreach(Component component in gameObject.components.ToArray())
 				{
-					Destroy(component);
+					DestroyImmediate(component);
 				}
 				foreach(Transform child in gameObject.transform.children.ToArray())
 				{
-					Destroy(child.gameObject);
+					DestroyImmediate(child.gameObject);
 				}
 				gameObject.transform.parent?.children.Remove(gameObject.transform);
 				GameObject.all.Remove(gameObject);
 			}
 			else if(obj is Component component)
 			{
-				(component as Behaviour)?.Disable();
+				if(component is Behaviour behaviour)
+				{
+					behaviour.Disable();
+					if(behaviour.awake)
+					{
+						behaviour.Send("OnDestroy");
+					}
+				}
 				component.gameObject.components.Remove(component);
 			}
 
 			obj.destroyed = true;
 		}
-
-		public static void DestroyImmediate(Object obj) => Destroy(obj);
 
 		public static void DontDestroyOnLoad(Object target) => ((GameObject) target).keep = true;
 
@@ -138,8 +160,31 @@ namespace UnityEngine
 		internal bool awake;
 		internal bool started;
 		private bool onEnableSent;
+		private bool isEnabled = true;
 
-		public bool enabled { get; set; } = true;
+		/// <summary>
+		/// Once awake and active, turning it on sends OnEnable and turning it off sends OnDisable.
+		/// </summary>
+		public bool enabled
+		{
+			get => isEnabled;
+			set
+			{
+				bool changed = value != isEnabled;
+				isEnabled = value;
+				if(changed && awake && gameObject.activeSelf)
+				{
+					if(value)
+					{
+						Enable();
+					}
+					else
+					{
+						Disable();
+					}
+				}
+			}
+		}
 
 		/// <summary>
 		/// Engine messages are private methods found by name.
@@ -163,15 +208,21 @@ namespace UnityEngine
 			Send("Awake");
 			if(enabled && !destroyed)
 			{
-				onEnableSent = true;
-				Send("OnEnable");
+				Enable();
 			}
+		}
+
+		private void Enable()
+		{
+			onEnableSent = true;
+			Send("OnEnable");
 		}
 
 		internal void Disable()
 		{
 			if(onEnableSent)
 			{
+				onEnableSent = false;
 				Send("OnDisable");
 			}
 		}

@@ -55,8 +55,24 @@ namespace UnityEngine
 		public bool receiveShadows { get; set; }
 		public MotionVectorGenerationMode motionVectorGenerationMode { get; set; }
 		public bool allowOcclusionWhenDynamic { get; set; }
+		private Material instance;
+
 		public Material sharedMaterial { get; set; }
-		public Material material { get => sharedMaterial; set => sharedMaterial = value; }
+
+		/// <summary>
+		/// As in the engine, the renderer's own copy of its shared material, made on first use.
+		/// </summary>
+		public Material material
+		{
+			get
+			{
+				if(sharedMaterial != null && sharedMaterial != instance)
+				{
+					sharedMaterial = instance = new Material(sharedMaterial);
+				}
+				return sharedMaterial;
+			}
+		}
 	}
 
 	public sealed class MeshRenderer : Renderer
@@ -88,6 +104,16 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
+		public Material()
+		{
+		}
+
+		public Material(Material source)
+		{
+			name = source.name;
+			mainTexture = source.mainTexture;
+		}
+
 		public Texture mainTexture { get; set; }
 	}
 

@@ -22,7 +22,7 @@ namespace UnityEngine.SceneManagement
 		{
 			foreach(GameObject gameObject in GameObject.all.Where(gameObject => !gameObject.kept).ToArray())
 			{
-				Object.Destroy(gameObject);
+				Object.DestroyImmediate(gameObject);
 			}
 			sceneLoaded?.Invoke(new Scene { name = sceneName }, LoadSceneMode.Single);
 		}
