@@ -48,6 +48,8 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
+		private Material instance;
+
 		public bool enabled { get; set; } = true;
 		public LightProbeUsage lightProbeUsage { get; set; }
 		public ReflectionProbeUsage reflectionProbeUsage { get; set; }
@@ -55,8 +57,6 @@ namespace UnityEngine
 		public bool receiveShadows { get; set; }
 		public MotionVectorGenerationMode motionVectorGenerationMode { get; set; }
 		public bool allowOcclusionWhenDynamic { get; set; }
-		private Material instance;
-
 		public Material sharedMaterial { get; set; }
 
 		/// <summary>
@@ -110,7 +110,6 @@ namespace UnityEngine
 
 		public Material(Material source)
 		{
-			name = source.name;
 			mainTexture = source.mainTexture;
 		}
 
