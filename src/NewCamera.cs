@@ -182,7 +182,7 @@ public sealed class NewCamera : MonoBehaviour
 		virtualCamera.cullingMask = int.MinValue;
 		virtualCamera.nearClipPlane = 0;
 		virtualCamera.farClipPlane = 1;
-		virtualCamera.orthographicSize = TargetResolution.y / 200;
+		virtualCamera.orthographicSize = TargetResolution.y / VerticalPxToOrthoSize;
 
 		virtualTransform.position = CameraSpacingDifference;
 		
