@@ -422,7 +422,6 @@ public sealed class NewCamera : MonoBehaviour
 		// The quad grows by the same factor, so it still fills the virtual camera's view.
 		virtualQuadTransform.localScale = VirtualQuadLocalScale / zoomFactor;
 
-		float screenResInWorldUnits = Mathf.Ceil(lastResolution.x / zoomFactor);
 		float screenResInWorldUnitsY = Mathf.Ceil(lastResolution.y / zoomFactor);
 		// One screen pixel in world units: with an orthographic size of 3.6 on a 1080-pixel-high
 		// screen, 7.2 / 1080 is about 0.0067.
