@@ -349,7 +349,7 @@ public sealed class NewCamera : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Post-Render only occurs when CameraBehaviour is attached to a camera; won't occur on Referenced classes.
+	/// Post-Render only occurs when NewCamera is attached to a camera; won't occur on Referenced classes.
 	/// </summary>
 	private void OnPostRender()
 	{
