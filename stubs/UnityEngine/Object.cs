@@ -36,9 +36,9 @@ namespace UnityEngine
 		{
 			foreach(Object obj in pendingDestroys.ToArray())
 			{
+				pendingDestroys.Remove(obj);
 				DestroyImmediate(obj);
 			}
-			pendingDestroys.Clear();
 		}
 
 		public static void DestroyImmediate(Object obj)
